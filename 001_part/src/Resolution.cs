@@ -1,5 +1,7 @@
 [global::System.Serializable]
 public partial class Resolution : global::UnityEngine.MonoBehaviour {
+    public int screenWidth;
+    public int screenHeight;
     public Resolution() {
         screenWidth = 800;
         screenHeight = 600;

@@ -7,6 +7,7 @@ public class OnStart : MonoBehaviour {
 	static bool isStartUp = true;
 	// Use this for initialization
 	void Start () {
+		VersionControl.Init();
 		if (isStartUp) {
 			transform.GetChild(0).gameObject.SetActive(true);
 		} else {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ZenrenoUtils {
+	public static void ZenrenoQuit () {
+		Application.Quit();
+	}
+}
