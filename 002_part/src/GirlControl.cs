@@ -15,8 +15,8 @@ public class GirlControl : MonoBehaviour {
 			return;
 		}
 		Vector3 step = new Vector3(speed * Time.deltaTime, 0f, 0f);
-		transform.position = transform.position + step;
-		Camera.main.transform.position = Camera.main.transform.position + step;
+		transform.position += step;
+		Camera.main.transform.position += step;
 		if (Camera.main.transform.position.x >= manager.camPosMax) {
 			manager.SendMessage("PassGame");
 		}

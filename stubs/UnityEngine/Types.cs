@@ -3,10 +3,10 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum RuntimePlatform {OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android}
+	public enum RuntimePlatform {OSXEditor, WindowsEditor, IPhonePlayer, Android}
 	public enum SystemLanguage {English, Spanish}
 	public enum SendMessageOptions {RequireReceiver, DontRequireReceiver}
-	public enum KeyCode {None, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, RightArrow = 275, LeftArrow = 276}
+	public enum KeyCode {Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, RightArrow = 275, LeftArrow = 276}
 
 	public struct Vector3 {
 		public float x, y, z;
