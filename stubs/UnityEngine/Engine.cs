@@ -354,11 +354,10 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
 
 		internal override void Box (out Vector3 min, out Vector3 max) {
-			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(s, center), h = Vector3.Scale(s, size) * 0.5f;
+			Vector3 s = transform.lossyScale, c = transform.position, h = Vector3.Scale(s, size) * 0.5f;
 			h = new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z));
 			min = c - h;
 			max = c + h;
