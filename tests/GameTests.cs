@@ -257,6 +257,7 @@ public class GameTests {
 		Type("cx");
 		Key(KeyCode.Space);
 		Type("at");
+		Key(KeyCode.Space);
 		Assert.Equal(new[] {"sound Right played", "sound Wrong played", "sound Right played", "sound Right played"}, Host.log);
 		Wait(0.6f);
 		Assert.Equal("", Child("Card_cat", "Name1").GetComponent<exSpriteFont>().text);

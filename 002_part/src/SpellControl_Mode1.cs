@@ -114,7 +114,7 @@ public class SpellControl_Mode1 : MonoBehaviour {
 			}
 		}
 
-		if(LORVEVIK_Input.AnyKeyDown() == true) {
+		if(LORVEVIK_Input.AnyKeyDown() == true && answerIdx < cardName.Length) {
 			// Read before any letter key is checked, so answerIdx must stay below cardName.Length
 			// while input is accepted.
 			int stChar = cardName[answerIdx];
