@@ -1,5 +1,7 @@
-[global::System.Serializable]
-public partial class Resolution : global::UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+[System.Serializable]
+public class Resolution : MonoBehaviour {
     public int screenWidth;
     public int screenHeight;
     public Resolution() {
@@ -8,11 +10,10 @@ public partial class Resolution : global::UnityEngine.MonoBehaviour {
     }
     public virtual void Start() {
         // Only Android is resized; other platforms keep their resolution.
-        if (global::UnityEngine.Application.platform == global::UnityEngine.RuntimePlatform.Android) {
-            // Integer division happens before the cast, so an odd height truncates: 601 gives 300,
-            // not 300.5.
-            this.camera.orthographicSize = (float)(screenHeight / 2);
-            global::UnityEngine.Screen.SetResolution(screenWidth, screenHeight, true);
+        if (Application.platform == RuntimePlatform.Android) {
+            // Integer division, so an odd height truncates: 601 gives 300, not 300.5.
+            camera.orthographicSize = screenHeight / 2;
+            Screen.SetResolution(screenWidth, screenHeight, true);
         }
     }
     public virtual void Main() {
