@@ -46,8 +46,7 @@ public class SpellControl_Mode1 : MonoBehaviour {
 
 		//查找字母
 		for(int i = 0;i < cardName.Length;i++) {
-			string idx = "Letter"+(i+1);
-			lettersTrans[i] = transform.FindChild(idx);
+			lettersTrans[i] = transform.FindChild("Letter"+(i+1));
 		}
 
 		//字母
@@ -118,23 +117,23 @@ public class SpellControl_Mode1 : MonoBehaviour {
 			// Read before any letter key is checked, so answerIdx must stay below cardName.Length
 			// while input is accepted.
 			int stChar = cardName[answerIdx];
-			int nCurrentColorCode = 0;
+			int pressedChar = 0;
 
 			for( int i = (int)KeyCode.A; i <= (int)KeyCode.Z; ++i) {
 				if( LORVEVIK_Input.GetKeyDown((KeyCode)i) == true) {
 					// Maps KeyCode.A..Z to 'a'..'z'; if several keys go down in one frame, the
 					// last one wins.
-					nCurrentColorCode = i - (int)KeyCode.A + 'a';
+					pressedChar = i - (int)KeyCode.A + 'a';
 				}
 			}
 
 			// Zero means no letter key was pressed, so other keys are neither right nor wrong.
-			if(nCurrentColorCode == 0) {
+			if(pressedChar == 0) {
 				return;
 			}
 
 			//检查字母是否等于按键
-			if( stChar == nCurrentColorCode || stChar == nCurrentColorCode -32 ) {
+			if( stChar == pressedChar || stChar == pressedChar -32 ) {
 				//字母是否已经旋转
 				if(letters[answerIdx].GetState() != 0) {
 					return;
@@ -219,34 +218,26 @@ public class SpellControl_Mode1 : MonoBehaviour {
 
 	void SetLetterFly()
 	{
-		int mAllLetter = letters.Length;
+		int letterCount = letters.Length;
 
-		int[] num = new int[mAllLetter];
+		int[] num = new int[letterCount];
 		int i = 0;
 
-		for(i = 0;i < mAllLetter; ++i) {
+		for(i = 0;i < letterCount; ++i) {
 			num[i] = i;
 		}
 
-		// Swaps random pairs mLength times; this is not a uniform shuffle and may leave letters in
+		// Swaps random pairs letterCount times; this is not a uniform shuffle and may leave letters in
 		// place.
-		for(i=0;i < mAllLetter; ++i) {
-			int rand1 = Random.Range(0, mAllLetter);
-			int rand2 = Random.Range(0, mAllLetter);
+		for(i=0;i < letterCount; ++i) {
+			int rand1 = Random.Range(0, letterCount);
+			int rand2 = Random.Range(0, letterCount);
 			int tempValue = num[rand1];
 			num[rand1] = num[rand2];
 			num[rand2] = tempValue;
 		}
 
-		// Spacing is 700 split across the letters, capped at 80; for 5 letters 700/5 = 140 becomes
-		// 80. stWidth is not used afterwards.
-		float stWidth = 700f / mAllLetter;
-		if (stWidth > 80)
-		{
-			stWidth = 80;
-		}
-
-		for(i = 0;i < mAllLetter; ++i)
+		for(i = 0;i < letterCount; ++i)
 		{
 			// Letters leave 0.5 s apart: the first at 0.5 s, the fifth at 2.5 s.
 			StartCoroutine(SetLetterMove(i, num[i], (i+1) * 0.5f));
