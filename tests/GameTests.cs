@@ -60,7 +60,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_SplashFadesOutOnlyAtFirstMenu () {
+	public void SplashFadesOutOnlyAtFirstMenu () {
 		SetStatic(typeof(OnStart), "isStartUp", true);
 		Load(0);
 		exSprite splash = GameObject.Find("SplashImage").GetComponent<exSprite>();
@@ -75,7 +75,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J2_VersionLabelAtBottomRight () {
+	public void VersionLabelAtBottomRight () {
 		SetStatic(typeof(VersionControl), "isInit", false);
 		Load(0);
 		Rect at = Host.labels.Single(l => l.Value == "1.0(1301010000)").Key;
@@ -86,7 +86,7 @@ public class GameTests {
 	[Theory]
 	[InlineData(SystemLanguage.Spanish, "es", "en")]
 	[InlineData(SystemLanguage.English, "en", "es")]
-	public void J3_TitleInSystemLanguage (SystemLanguage language, string shown, string hidden) {
+	public void TitleInSystemLanguage (SystemLanguage language, string shown, string hidden) {
 		Application.systemLanguage = language;
 		Load(0);
 		Assert.NotNull(GameObject.Find(shown));
@@ -97,7 +97,7 @@ public class GameTests {
 	[InlineData(RuntimePlatform.IPhonePlayer, "Mode0", "Mode1", Manager.Platform.Mode0)]
 	[InlineData(RuntimePlatform.Android, "Mode1", "Mode0", Manager.Platform.Mode1)]
 	[InlineData(RuntimePlatform.WindowsEditor, "Mode1", "Mode0", Manager.Platform.Mode1)]
-	public void J4_PlatformObjects (RuntimePlatform platform, string shown, string hidden, Manager.Platform mode) {
+	public void PlatformObjects (RuntimePlatform platform, string shown, string hidden, Manager.Platform mode) {
 		Load(0, platform);
 		Assert.NotNull(GameObject.Find(shown));
 		Assert.Null(GameObject.Find(hidden));
@@ -107,7 +107,7 @@ public class GameTests {
 	[Theory]
 	[InlineData(RuntimePlatform.Android, 300f, 800)]
 	[InlineData(RuntimePlatform.IPhonePlayer, 384f, 1024)]
-	public void J5_AndroidScreen (RuntimePlatform platform, float size, int width) {
+	public void AndroidScreen (RuntimePlatform platform, float size, int width) {
 		Load(0, platform);
 		Assert.Equal(size, Camera.main.orthographicSize);
 		Assert.Equal(width, Screen.width);
@@ -116,7 +116,7 @@ public class GameTests {
 	[Theory]
 	[InlineData(RuntimePlatform.Android, 1)]
 	[InlineData(RuntimePlatform.IPhonePlayer, 0)]
-	public void J6_AndroidRegistrationCall (RuntimePlatform platform, int calls) {
+	public void AndroidRegistrationCall (RuntimePlatform platform, int calls) {
 		Load(0, platform);
 		Assert.Equal(calls, Host.log.Count(l => l == "java call com.talrito.registerlib.Pelrolia_ServiceConnect.ConnectionFromService(com.unity3d.player.UnityPlayer.currentActivity)"));
 	}
@@ -125,13 +125,13 @@ public class GameTests {
 	[InlineData("CardButton", "level 1 loaded")]
 	[InlineData("GameButton", "level 2 loaded")]
 	[InlineData("QuitButton", "quit")]
-	public void J7_MenuOpensModesOrQuits (string button, string result) {
+	public void MenuOpensModesOrQuits (string button, string result) {
 		Open(button);
 		Assert.Contains(result, Host.log);
 	}
 
 	[Fact]
-	public void J8_ButtonPressesClicksAndCancels () {
+	public void ButtonPressesClicksAndCancels () {
 		Open("CardButton");
 		GameObject next = GameObject.Find("Next"), prev = GameObject.Find("Prev");
 		ButtonClick button = next.GetComponent<ButtonClick>();
@@ -168,7 +168,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J9_CardsStepWrapAndReplay () {
+	public void CardsStepWrapAndReplay () {
 		Open("CardButton");
 		Assert.True(GameObject.Find("cat").GetComponent<AudioSource>().isPlaying);
 		Key(KeyCode.LeftArrow);
@@ -185,7 +185,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J10_EscapePausesAndResumesAll () {
+	public void EscapePausesAndResumesAll () {
 		Open("CardButton");
 		AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
 		GameObject frame = Child("cat", "Frame1");
@@ -209,7 +209,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J11_GirlMeetsAnimalThatPlaysAfterItsCard () {
+	public void GirlMeetsAnimalThatPlaysAfterItsCard () {
 		Open("GameButton");
 		Transform girl = GameObject.Find("Girl").transform, cam = Camera.main.transform;
 		Wait(0.5f);
@@ -244,7 +244,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J12_WordSpelledByKeysClosesTheCard () {
+	public void WordSpelledByKeysClosesTheCard () {
 		Open("GameButton");
 		Wait(1.9f);
 		GameObject card = GameObject.Find("Card_cat");
@@ -296,7 +296,7 @@ public class GameTests {
 	[Theory]
 	[InlineData(23, "Stars: 2  Total: 4900")]
 	[InlineData(22, "Stars: 1  Total: 4600")]
-	public void J13_LevelEndsWithStarsAndTotal (int animals, string score) {
+	public void LevelEndsWithStarsAndTotal (int animals, string score) {
 		Open("GameButton");
 		Manager.animCount = animals;
 		Transform girl = GameObject.Find("Girl").transform;
@@ -324,7 +324,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J14_TouchUpdaterTellsTheButtonUnderThePointer () {
+	public void TouchUpdaterTellsTheButtonUnderThePointer () {
 		Open("CardButton");
 		GameObject target = new GameObject("Touch"), other = new GameObject("Other");
 		target.transform.position = new Vector3(0f, -120f, 0f);
@@ -343,7 +343,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J15_FontGetsOnAppended () {
+	public void FontGetsOnAppended () {
 		Load(0);
 		Assert.Equal("Test o n", GameObject.Find("Test").GetComponent<exSpriteFont>().text);
 	}
